@@ -314,19 +314,6 @@ namespace UnityEngine
 		}
 	}
 
-	public static class Time
-	{
-		public static float time
-		{
-			get { return (float)Engine.now; }
-		}
-
-		public static float deltaTime
-		{
-			get { return (float)Engine.step; }
-		}
-	}
-
 	public static class Input
 	{
 		public static Vector3 mousePosition;
