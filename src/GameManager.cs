@@ -7,7 +7,7 @@ public class GameManager : MonoBehaviour {
 
 	static GameManager instance;
 
-	public bool b_IsFirstTime;
+	public bool b_LogoPlayed;
 	public int Arrow_Pos;
 	public int Arrow_indicator;
 	public bool spoon_check1;

@@ -15,9 +15,9 @@ public class mainmenu : MonoBehaviour
 	
 		// The flag reads false on the first visit; setting it true means the logo plays only once
 		// and later visits go straight to the menu.
-		if(!GameManager.Instance.b_IsFirstTime)
+		if(!GameManager.Instance.b_LogoPlayed)
 		{
-			GameManager.Instance.b_IsFirstTime = true;
+			GameManager.Instance.b_LogoPlayed = true;
 
 			GameObject.Find("LogoObject").GetComponent<Logo>().StartLogo();
 		}

@@ -74,7 +74,7 @@ public class LevelTests
 	[Fact]
 	public void MainMenu_FirstVisitPlaysTheLogo_LaterVisitGoesStraightToTheMenu ()
 	{
-		GameManager.Instance.b_IsFirstTime = false;
+		GameManager.Instance.b_LogoPlayed = false;
 		string shown = Play (0, "wait 6\ntap rate\n");
 		Assert.Contains ("bg_sound plays", shown);
 		Assert.Contains ("LogoObject scales", shown);
@@ -260,7 +260,7 @@ public class LevelTests
 	[Fact]
 	public void Level8_TheStoreShowsItsButtons_HomeReplayAndRateWork ()
 	{
-		GameManager.Instance.b_IsFirstTime = false;
+		GameManager.Instance.b_LogoPlayed = false;
 		string shown = Play (0, "wait 4\nload 8\nwait 6\ntap rate\n");
 		At (-0.97f, -0.78f, "van");
 		At (9.6f, 0, "tk2dCamera");
